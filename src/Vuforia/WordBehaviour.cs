@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Vuforia
+{	
+    /// <summary>
+    /// Declares no members, so all behaviour comes from the abstract base class.
+    /// </summary>
+    public class WordBehaviour : WordAbstractBehaviour
+    {
+    }
+} // namespace Vuforia
