@@ -101,7 +101,7 @@ public static class Program
         }
         // The frame that takes the input, and one that shows what it did.
         Host.Frame();
-        if (!Host.Quitting) Host.Frame();
+        if (!Host.Quitting && words[0] != "wait") Host.Frame();
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);

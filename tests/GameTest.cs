@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,6 +19,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        Initial = Initial ?? Snapshot();
         Host.Output = line => { };
         Host.Reset();
         Host.DataPath = Data;
@@ -50,15 +53,25 @@ public abstract class GameTest : IDisposable
         return figure;
     }
 
+    // The game's static fields as they are before any test runs.
+    static Dictionary<FieldInfo, object> Initial;
+
+    static Dictionary<FieldInfo, object> Snapshot() => typeof(Manager).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly && !f.DeclaringType.ContainsGenericParameters)
+        .ToDictionary(f => f, f => f.GetValue(null) is IList list ? Copy(list) : f.GetValue(null));
+
+    static IList Copy(IList list)
+    {
+        var copy = (IList)Activator.CreateInstance(list.GetType());
+        foreach (var item in list) copy.Add(item);
+        return copy;
+    }
+
     public void Dispose()
     {
         Host.Reset();
-        foreach (var type in typeof(Manager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-        {
-            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var field in Initial) field.Key.SetValue(null, field.Value is IList list ? Copy(list) : field.Value);
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
     }
 }
