@@ -25,7 +25,7 @@ public class Clock_time : MonoBehaviour {
 		NumMiao = DtNow.Second;
 		
 		Miao.transform.localRotation = Quaternion.Euler (0, 0, NumMiao * 6);
-		Fen.transform.localRotation = Quaternion.Euler (0, 0, (NumFen-1) * 6 + NumMiao / 60 * 6);
+		Fen.transform.localRotation = Quaternion.Euler (0, 0, NumFen * 6 + NumMiao / 60 * 6);
 		// 30° per hour plus 0.5° per minute, e.g. 3:30 gives 105°.
 		Shi.transform.localRotation = Quaternion.Euler (0, 0, NumShi * 30 + NumFen / 60 * 30);
 		

@@ -198,6 +198,7 @@ public class ArTests : GameTest
         Load("Game_page");
         var now = DateTime.Now;
         AssertAngle(now.Second * 6, Angle("Miao"), 6);
+        AssertAngle(now.Minute * 6 + now.Second / 10.0, Angle("Fen"), 0.5);
         AssertAngle((now.Hour > 12 ? now.Hour - 12 : now.Hour) * 30 + now.Minute * 0.5 + now.Second / 120.0, Angle("Shi"), 1);
         Do("found clock");
         Assert.True(Shown("clock"));
