@@ -83,7 +83,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void TooManyActivationsShowsItsOwnPrompt()
+    public async Task TooManyActivationsShowsItsOwnPrompt()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -94,7 +94,7 @@ public class MenuTests : GameTest
             var answer = Task.Run(() => Answer(listener, "{\"result\":\"fail\",\"code\":\"MORE_THAN_THE_NUMBER_OF_ACTIVATION\"}"));
             Load("First_page");
             Do("click start", "type 654321", "click testing_btn", "wait 1.5");
-            Assert.Contains("code=654321", answer.Result);
+            Assert.Contains("code=654321", await answer);
             Assert.Equal("Tishi_pic3", SpriteOf("myTxtWindow").name);
         }
         finally
