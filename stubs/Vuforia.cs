@@ -19,7 +19,7 @@ namespace Vuforia
         public enum Status { NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
         readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
         public string TrackableName { get; set; }
-        public Status CurrentStatus { get; private set; }
+        Status status;
 
         bool reported;
 
@@ -33,11 +33,11 @@ namespace Vuforia
         }
 
         /// <summary>The host: the camera's view of this target changes.</summary>
-        public void SetStatus(Status status)
+        public void SetStatus(Status newStatus)
         {
-            var previous = CurrentStatus;
-            CurrentStatus = status;
-            handlers.ToList().ForEach(h => h.OnTrackableStateChanged(previous, status));
+            var previous = status;
+            status = newStatus;
+            handlers.ToList().ForEach(h => h.OnTrackableStateChanged(previous, newStatus));
         }
     }
 

@@ -9,7 +9,7 @@ namespace UnityEngine
     /// <summary>Orthographic, looking along +z from its position.</summary>
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        const float orthographicSize = 5;
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
         float PixelsPerUnit => Screen.height / 2f / orthographicSize;
 

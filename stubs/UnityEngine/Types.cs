@@ -71,7 +71,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public Transform transform => collider.transform;
     }
 
@@ -82,7 +81,7 @@ namespace UnityEngine
         public static float Max(params float[] values) => System.Linq.Enumerable.Max(values);
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Menu }
+    public enum KeyCode { None, Escape }
     public enum EventType { MouseDown, MouseUp, Repaint }
     public enum RuntimePlatform { WindowsEditor, WindowsWebPlayer, IPhonePlayer, Android }
     public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
