@@ -82,7 +82,9 @@ public static class Program
                 Host.Press(from); Host.Frame();
                 for (int i = 1; i < 5; i++) { Input.mousePosition = from + (to - from) * (i / 5f); Host.Frame(); }
                 Host.Release(to); break;
-            case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg)); break;
+            case "key":
+                if (!Enum.TryParse(arg, out KeyCode key)) { Host.Print("[example] unknown key " + arg); return; }
+                Host.Key(key); break;
             case "type":
                 var field = UnityEngine.Object.FindObjectOfType<UnityEngine.UI.InputField>();
                 if (field) field.text = line.Split('#')[0].Trim().Substring(4).Trim();
