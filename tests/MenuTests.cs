@@ -94,6 +94,7 @@ public class MenuTests : GameTest
             var answer = Task.Run(() => Answer(listener, "{\"result\":\"fail\",\"code\":\"MORE_THAN_THE_NUMBER_OF_ACTIVATION\"}"));
             Load("First_page");
             Do("click start", "type 654321", "click testing_btn", "wait 1.5");
+            listener.Stop();
             Assert.Contains("code=654321", await answer);
             Assert.Equal("Tishi_pic3", SpriteOf("myTxtWindow").name);
         }
