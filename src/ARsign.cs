@@ -74,7 +74,7 @@ public class ARsign
 							continue;				
 						}
 
-						if (item.Key.ToString ().Substring (0, pos_lastIndex + 1) == signName.Substring (0, pos_lastIndex + 1)) {
+						if (item.Key.ToString ().StartsWith (signName.Substring (0, pos_lastIndex + 1), StringComparison.Ordinal)) {
 							
 							CombineSigned = true;
 

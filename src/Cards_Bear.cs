@@ -39,7 +39,7 @@ public class Cards_Bear : MonoBehaviour {
 												//检测到物体
 												time1 += Time.deltaTime;
 												//获取板子上的颜色可视化
-												Manager.color_plane.GetComponent<MeshRenderer> ().material.color = new Color (0, 150, 255, 0);
+												Manager.color_plane.GetComponent<MeshRenderer> ().material.color = new Color (0, 150 / 255f, 255 / 255f, 0);
 												Manager.color_plane.GetComponent<MeshRenderer> ().enabled = (true);
 										Manager.Image_color = 1;
 												// Capture fires only after 0.5 s of uninterrupted

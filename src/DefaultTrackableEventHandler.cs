@@ -139,6 +139,10 @@ public class DefaultTrackableEventHandler : ImageTargetBaseBehaviour
 		}
 
 		Debug.Log ("Trackable " + targetName + " lost");
+		// A card whose detection was ignored leaves the shown card's shared state alone.
+		if (targetName != String.Empty && Manager.str != targetName) {
+			return;
+		}
 		Manager.isFound = false;
 		Manager.list.Remove (targetName);
 		Cards_Bear.isYES = false;

@@ -195,7 +195,9 @@ public class OldActionMotion
         }
         else
         {
-            Index = startIndex - 1;
+            // The field is set directly, since the setter would clamp -1 to 0 and the first tap
+            // would then skip motion 0.
+            index = startIndex - 1;
         }
     }
 
@@ -462,7 +464,7 @@ public class OldActionMotion
                         }
                         else
                         {
-                            Index = startIndex - 1;
+                            index = startIndex - 1;
                         }
 
                         isJudgeMotionState = false;
@@ -492,7 +494,7 @@ public class OldActionMotion
 
         // While a "dj" clip is showing, taxi and bus scroll their road texture at 0.5 units per
         // second.
-        if (cur_aniState.name.Substring(0, 2) == allStr[1])
+        if (cur_aniState != null && cur_aniState.name.Substring(0, 2) == allStr[1])
         {
             switch (Manager.MoXing.name)
             {

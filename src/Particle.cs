@@ -12,8 +12,8 @@ public class Particle: MonoBehaviour
 
     public List<ParticleSystem> list=new List<ParticleSystem>();
 
-    private int i1;
-    private int i2;
+    private Dictionary<ParticleSystem,int> i1=new Dictionary<ParticleSystem,int>();
+    private Dictionary<ParticleSystem,int> i2=new Dictionary<ParticleSystem,int>();
 
     public Particle(GameObject obj)
     {
@@ -26,16 +26,14 @@ public class Particle: MonoBehaviour
 		{
 			string pname=list[i].name;
 
-			// Assumes names of at least four characters; shorter names make Substring throw.
-			if(pname.Substring(pname.Length-4,4)=="loop")
+			if(pname.EndsWith("loop",System.StringComparison.Ordinal))
 			{
 				list[i].Play();
 			}
 			
 			
 			// A name ending "_<i1>-<i2>" marks a system that plays for any clip number in that
-			// range, e.g. "_2-4" covers clips 2, 3 and 4; only the last such system's range is
-			// kept.
+			// range, e.g. "_2-4" covers clips 2, 3 and 4; each system keeps its own range.
 			if(list[i].name.LastIndexOf(ActionManager.jian_hao)>=0)
 			{
 
@@ -48,9 +46,9 @@ public class Particle: MonoBehaviour
 				
 				string temp2=list[i].name.Substring(ind1+1,list[i].name.Length-ind1-1);
 				
-				i1=int.Parse(temp1);
+				i1[list[i]]=int.Parse(temp1);
 				
-				i2=int.Parse(temp2);
+				i2[list[i]]=int.Parse(temp2);
 				
 			}
 
@@ -190,7 +188,7 @@ public class Particle: MonoBehaviour
                 {
                     Debug.LogError("the fullName of obj is wrong");
 
-                    return;
+                    continue;
                 }
 
                 string name = fullName.Substring(index + 1, fullName.Length-index-1);
@@ -198,7 +196,7 @@ public class Particle: MonoBehaviour
                 // Throws when the part after the last "_" is not a number.
                 int name_temp = int.Parse(name);
 
-                if (name_temp >= i1 && name_temp <= i2)
+                if (name_temp >= i1[list[i]] && name_temp <= i2[list[i]])
                 {
                     pre_par_system.Add(list[i]);
 

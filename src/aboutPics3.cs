@@ -58,7 +58,7 @@ NoPlanes();
        }
        else if(Application.platform==RuntimePlatform.WindowsEditor)
        {
-              path0="file://c:/";
+              path0="file:///";
        }
        else
        {

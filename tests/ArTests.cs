@@ -47,6 +47,10 @@ public class ArTests : GameTest
         Assert.Equal("ImageTargetB_pig/Plane", Manager.color_plane.transform.parent.name + "/" + Manager.color_plane.name);
         Assert.Equal(new[] { "CubeA", "CubeB", "CubeC", "CubeD" }, new[] { Manager.Cube1, Manager.Cube2, Manager.Cube3, Manager.Cube4 }.Select(c => c.name));
         Assert.False(PlayGame.isShowTou_JH);
+        // A second card is ignored while pig is shown, and its loss leaves pig's state alone.
+        Do("found fox", "lost fox");
+        Assert.True(Manager.isFound && Manager.cutIng);
+        Assert.Equal("pig", Manager.str);
 
         Do("lost pig");
         Assert.False(Shown("pig"));
@@ -98,6 +102,9 @@ public class ArTests : GameTest
         Assert.True(Shown("pig"));
         Assert.Equal("pig", Manager.str);
         Assert.Same(Get("pig"), Manager.MoXing);
+        Do("found fox", "lost fox");
+        Assert.True(Manager.isFound);
+        Assert.Equal("pig", Manager.str);
         Do("lost pig");
         Assert.False(Shown("pig"));
         Assert.Equal(string.Empty, Manager.str);
@@ -121,6 +128,7 @@ public class ArTests : GameTest
         Load("Game_page", vuforia: true);
         var frame = Get("wireframe");
         Do("found wire");
+        Get("wire").GetComponent<TrackableBehaviour>().SetStatus(TrackableBehaviour.Status.EXTENDED_TRACKED);
         Assert.True(frame.GetComponent<Renderer>().enabled && frame.GetComponent<Collider>().enabled && frame.GetComponent<WireframeBehaviour>().enabled);
         Do("lost wire");
         Assert.False(frame.GetComponent<Renderer>().enabled || frame.GetComponent<Collider>().enabled || frame.GetComponent<WireframeBehaviour>().enabled);

@@ -45,6 +45,19 @@ public class RuleTests : GameTest
         Drive(motion, 35);
         Assert.Equal("dj_0", Playing(motion));
         Assert.Equal(0, motion.Index);
+
+        // Without an intro or an idle loop nothing plays until a tap, and each round starts at motion 0.
+        var once = new OldActionMotion(Figure("cow", null, "hd_0", "hd_1"));
+        once.MotionStart();
+        Drive(once, 1);
+        once.playMotion();
+        Assert.Equal("hd_0", Playing(once));
+        Drive(once, 35);
+        once.playMotion();
+        Assert.Equal("hd_1", Playing(once));
+        Drive(once, 35);
+        once.playMotion();
+        Assert.Equal("hd_0", Playing(once));
     }
 
     [Fact]
@@ -80,7 +93,7 @@ public class RuleTests : GameTest
     public void ParticlesStartLoopsAndPlayByNameOrNumberRange()
     {
         var bear = new GameObject("bear");
-        foreach (var name in new[] { "P_bear_loop", "P_bear_2-4", "P_bear_hd_1" })
+        foreach (var name in new[] { "P_bear_loop", "P_bear_2-4", "P_bear_5-6", "P_bear_hd_1" })
         {
             var system = new GameObject(name);
             system.transform.parent = bear.transform;
@@ -92,13 +105,14 @@ public class RuleTests : GameTest
         Func<string, bool> playing = name => Get(name).GetComponent<ParticleSystem>().isPlaying;
 
         var particles = new Particle(bear);
-        Assert.Equal(3, particles.list.Count);
+        Assert.Equal(4, particles.list.Count);
         Assert.True(playing("P_bear_loop"));
         particles.playParticle("P_bear_hd_3");
         Assert.True(playing("P_bear_2-4"));
-        Assert.False(playing("P_bear_hd_1"));
+        Assert.False(playing("P_bear_5-6") || playing("P_bear_hd_1"));
         particles.playParticle("P_bear_hd_5");
         Assert.False(playing("P_bear_2-4"));
+        Assert.True(playing("P_bear_5-6"));
         particles.playParticle("P_bear_hd_1");
         Assert.True(playing("P_bear_hd_1"));
     }
@@ -137,14 +151,15 @@ public class RuleTests : GameTest
     [Fact]
     public void CardsOfOtherPrefixesStayApartButFindTheSwappedCombination()
     {
-        var order = new Hashtable { { "cat_1", null }, { "dog_2", null } }.Keys.Cast<string>().ToList();
-        Card("cat_1", "cat_1");
+        // "cat" is shorter than the new card's prefix "dog_".
+        var order = new Hashtable { { "cat", null }, { "dog_2", null } }.Keys.Cast<string>().ToList();
+        Card("cat", "cat");
         Card("dog_2", "dog_2", order[1] + "+" + order[0]);
         var sign = new ARsign();
-        sign.addToList("cat_1");
+        sign.addToList("cat");
         sign.addToList("dog_2");
         Assert.Equal("dog_2", sign.motion_dic["dog_2"].animation_obj.transform.parent.name);
         Assert.Equal(Vector3.zero, Get(order[1] + "+" + order[0]).transform.localPosition);
-        Assert.Equal(1000, sign.motion_dic["cat_1"].animation_obj.transform.localPosition.x);
+        Assert.Equal(1000, sign.motion_dic["cat"].animation_obj.transform.localPosition.x);
     }
 }

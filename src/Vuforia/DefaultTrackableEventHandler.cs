@@ -196,8 +196,8 @@ namespace Vuforia
                                         TrackableBehaviour.Status previousStatus,
                                         TrackableBehaviour.Status newStatus)
         {
-            // Any other status, such as NOT_FOUND, counts as lost and resets the shared Manager
-            // state.
+            // Any other status, such as NOT_FOUND, counts as lost; losing the shown card resets the
+            // shared Manager state.
             if (newStatus == TrackableBehaviour.Status.DETECTED ||
                 newStatus == TrackableBehaviour.Status.TRACKED ||
                 newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
@@ -237,7 +237,7 @@ namespace Vuforia
         /// <summary>
         /// Shows this card's children and publishes it through the static Manager fields.
         /// Manager.isFound lets only one card be handled at a time; a card found meanwhile is
-        /// ignored until a loss clears the flag.
+        /// ignored until the shown card's loss clears the flag.
         /// </summary>
         private void OnTrackingFound()
         {
@@ -293,8 +293,8 @@ namespace Vuforia
      
 
         /// <summary>
-        /// Runs for every target using this handler, so losing any card clears Manager.isFound and
-        /// Manager.str, even if a different card set them.
+        /// Runs for every target using this handler; only the loss of the shown card clears
+        /// Manager.isFound and Manager.str.
         /// </summary>
         private void OnTrackingLost()
         {
@@ -316,7 +316,11 @@ namespace Vuforia
 
             Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " lost");
 
-          
+            // A card whose detection was ignored leaves the shown card's shared state alone.
+            if (Manager.str != mTrackableBehaviour.TrackableName)
+            {
+                return;
+            }
             Manager.isFound = false;
           
             Manager.list.Remove(mTrackableBehaviour.TrackableName);
