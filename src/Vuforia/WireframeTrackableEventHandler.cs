@@ -34,7 +34,8 @@ public class WireframeTrackableEventHandler : MonoBehaviour, ITrackableEventHand
     /// </summary>
     public void OnTrackableStateChanged(TrackableBehaviour.Status previousStatus, TrackableBehaviour.Status newStatus)
     {
-        // DETECTED, TRACKED and EXTENDED_TRACKED count as found. Every other status hides the content.
+        // DETECTED, TRACKED and EXTENDED_TRACKED count as found. Every other status hides the
+        // content.
         if (newStatus == TrackableBehaviour.Status.DETECTED ||
             newStatus == TrackableBehaviour.Status.TRACKED ||
             newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
